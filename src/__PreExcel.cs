@@ -15,6 +15,10 @@ internal class EmptyMarker
 /// </summary>
 public enum ScreenAspect
 {
+    /// <summary>
+    /// Not set yet; GetScreenAspect gives 1 for it.
+    /// </summary>
+    E_none = -1,
     E_16_9,
     E_4_3,
     E_3_2,

@@ -620,8 +620,8 @@ namespace KKLocalXmlParser
                         TBXML.TBXMLElement bufferInfoE1 = xmlMaster.childElement("buff", skillE);
                         ParseBufferInfo(skillInfo.m_buffInfoList, xmlMaster, bufferInfoE1, skillInfo.m_id);
 
-                        TBXML.TBXMLElement soundInfoE = xmlMaster.childElement("sound", skillE);
-                        List<KKCharacterProfSoundInfo> soundInfoList = ParseSoundInfo(xmlMaster, soundInfoE);
+                        TBXML.TBXMLElement soundInfoE1 = xmlMaster.childElement("sound", skillE);
+                        List<KKCharacterProfSoundInfo> soundInfoList = ParseSoundInfo(xmlMaster, soundInfoE1);
                         if (soundInfoList.Count > 0)
                         {
                             // Sounds are split by isPreAction into pre-action and in-action slots.
