@@ -7,6 +7,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using LocalDataProto;
 using System.Text;
 using System.Security.Cryptography;
+using System.Globalization;
 
 /// <summary>
 /// 小工具类
@@ -26,7 +27,7 @@ public class KKUtils
 
         if (!string.IsNullOrEmpty(zipPath))
         {
-            ZipInputStream zipStream = new ZipInputStream(File.OpenRead(zipPath));
+            using ZipInputStream zipStream = new ZipInputStream(File.OpenRead(zipPath));
 
             if (zipStream == null)
             {
@@ -162,8 +163,9 @@ public class KKUtils
         float value = 0;
         if (!string.IsNullOrEmpty(str))
         {
-            // Uses the current culture, so decimal separators follow the device locale.
-            float.TryParse(str, out value);
+            // The tables write decimals with a dot, so the invariant culture is used whatever the
+            // device locale.
+            float.TryParse(str, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value);
         }
         return value;
     }
@@ -191,7 +193,7 @@ public class KKUtils
         double value = 0;
         if (!string.IsNullOrEmpty(str))
         {
-            double.TryParse(str, out value);
+            double.TryParse(str, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value);
         }
         return value;
     }
@@ -452,12 +454,11 @@ public class KKUtils
     /********************************************/
     public static string GetMD5(string input)
     {
-        // Encoding.Default depends on the platform, so the same string can hash differently across
-        // devices.
+        // UTF-8 bytes are hashed, so the same string gives the same MD5 on every device.
         MD5 md5 = new MD5CryptoServiceProvider();
 
         // Convert the input string to a byte array and compute the hash.
-        byte[] bytes = System.Text.Encoding.Default.GetBytes(input);
+        byte[] bytes = System.Text.Encoding.UTF8.GetBytes(input);
         byte[] data = md5.ComputeHash(bytes, 0, bytes.Length);
         string hcode = string.Empty;
         for (int i = 0; i < data.Length; ++i)

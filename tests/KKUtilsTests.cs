@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using UnityEngine;
@@ -28,6 +29,23 @@ public class KKUtilsTests
         PbVector3 pb = KKUtils.ParsePbVector3("4,5,6");
         Vector3 back = KKUtils.PbVector3ToVector3(pb);
         Assert.Equal(new[] { 4f, 5f, 6f }, new[] { back.x, back.y, back.z });
+    }
+
+    [Fact]
+    public void DecimalsParseWithADotUnderACommaLocale()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal(1.5f, KKUtils.ParseFloat("1.5"));
+            Assert.Equal(2.25, KKUtils.ParseDouble("2.25"));
+            Assert.Equal(0.5f, KKUtils.ParseVector3("0.5,1,2").x);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

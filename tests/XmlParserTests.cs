@@ -113,6 +113,18 @@ public class XmlParserTests
     }
 
     [Fact]
+    public void ProfileWithEmptySkillAndEmojiListsLoadsTheAttrs()
+    {
+        KKCharacterProfile profile = new KKCharacterProfile();
+
+        CharacterProfileParser.LoadProfileData(profile, "<character><attrs id='3'/><skillList/><emojiList/></character>");
+
+        Assert.Equal(3, profile.m_id);
+        Assert.Empty(profile.m_skillInfoList);
+        Assert.Empty(profile.emojiList);
+    }
+
+    [Fact]
     public void ProfileDefaultsWhenAttributesAreAbsent()
     {
         KKCharacterProfSkillInfo skill = LoadFirstSkill();

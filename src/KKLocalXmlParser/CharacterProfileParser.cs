@@ -349,13 +349,11 @@ namespace KKLocalXmlParser
                 TBXML.TBXMLElement skillListE = xmlMaster.childElement("skillList", rootE);
                 if (skillListE != null)
                 {
-                    // If skillList has no skill child, skillE is null and the do-while still reads
-                    // from it on its first pass.
                     TBXML.TBXMLElement skillE = xmlMaster.childElement("skill", skillListE);
                     // Unlike the helper loops, this one does not check element names. Every
                     // following sibling of the first skill is parsed as a skill until the siblings
                     // run out.
-                    do
+                    while (skillE != null)
                     {
                         KKCharacterProfSkillInfo skillInfo = new KKCharacterProfSkillInfo();
 
@@ -650,16 +648,16 @@ namespace KKLocalXmlParser
 
                         skillE = skillE.nextSibling;
 
-                    } while (skillE != null);
+                    }
                 }
 
                 TBXML.TBXMLElement emojiListE = xmlMaster.childElement("emojiList", rootE);
                 if (emojiListE != null)
                 {
                     TBXML.TBXMLElement emojiE = xmlMaster.childElement("emoji", emojiListE);
-                    // As with skills, a missing first emoji leaves emojiE null and the loop reads
-                    // from it. Every sibling is then treated as an emoji, with no name check.
-                    do
+                    // As with skills, every sibling of the first emoji is treated as an emoji, with
+                    // no name check.
+                    while (emojiE != null)
                     {
                         KKCharacterEmojiInfo emojiInfo = new KKCharacterEmojiInfo();
                         string _strValue = xmlMaster.valueOfAttributeForElement("type", emojiE);
@@ -670,7 +668,7 @@ namespace KKLocalXmlParser
                         emojiInfo.m_mouthUV = _strValue;
                         property.emojiList.Add(emojiInfo);
                         emojiE = emojiE.nextSibling;
-                    } while (emojiE != null);
+                    }
                 }
 			}
         }
