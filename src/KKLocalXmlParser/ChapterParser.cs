@@ -63,8 +63,7 @@ namespace KKLocalXmlParser
 				rewardList.Add(reward);
 				// Moving on by nextSibling assumes every sibling after the first is also a reward
 				// record, because the element name is not checked again.
-				TBXML.TBXMLElement nextSibling = chapterReward.nextSibling;
-				chapterReward = nextSibling;
+				chapterReward = chapterReward.nextSibling;
 			}
 			while (chapterReward != null);
 		}
@@ -145,8 +144,7 @@ namespace KKLocalXmlParser
 					}
 				}
 				localChapterList.Add(chapter);
-				TBXML.TBXMLElement nextSibling = rawChapter.nextSibling;
-				rawChapter = nextSibling;
+				rawChapter = rawChapter.nextSibling;
 			}
 			while (rawChapter != null);
         }

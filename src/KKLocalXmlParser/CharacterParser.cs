@@ -39,8 +39,7 @@ namespace KKLocalXmlParser
 				localCharacterList.m_lvExpList.Add(expC);
 				// Every following sibling is read as another expCondition record, whatever its tag
 				// name.
-				TBXML.TBXMLElement nextSibling = rawExpCon.nextSibling;
-				rawExpCon = nextSibling;
+				rawExpCon = rawExpCon.nextSibling;
 			}
 			while (rawExpCon != null);
 		}
@@ -145,8 +144,7 @@ namespace KKLocalXmlParser
 				localCharacterList.m_improveCondList.Add(improveCond);
 				// Like the other loaders, this walks all siblings of the first match and treats
 				// each one as a strengthening record.
-				TBXML.TBXMLElement nextSibling = rawImproveCond.nextSibling;
-				rawImproveCond = nextSibling;
+				rawImproveCond = rawImproveCond.nextSibling;
 			}
 			while (rawImproveCond != null);
 		}

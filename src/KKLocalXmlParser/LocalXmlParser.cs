@@ -71,9 +71,7 @@ namespace KKLocalXmlParser
 
                 // Walks siblings rather than searching by name, so any sibling element after the
                 // first is parsed as another context.
-                TBXML.TBXMLElement next = element.nextSibling;
-
-                element = next;
+                element = element.nextSibling;
 
                 if (element == null)
                 {
@@ -283,9 +281,7 @@ namespace KKLocalXmlParser
                 localcombineSkillList.Add(localcombineSkill);
 
                 // Siblings are taken in document order, so the output list keeps the file order.
-                TBXML.TBXMLElement next = element.nextSibling;
-
-                element = next;
+                element = element.nextSibling;
 
                 if (element == null)
                 {
