@@ -361,8 +361,7 @@ public class KKUtils
     {
         if (camera != null)
         {
-            Vector3 pos = camera.WorldToScreenPoint(worldPos);
-            return pos;
+            return camera.WorldToScreenPoint(worldPos);
         }
         else
         {

@@ -237,8 +237,7 @@ namespace KKLocalXmlParser
                     effectInfo.m_useDefaultRotate = KKUtils.ParseInt(_strValue) > 0 ? true : false;
 
                     _strValue = _xmlMaster.valueOfAttributeForElement("isMat", effectInfoE);
-                    int isMat = KKUtils.ParseInt(_strValue);
-                    effectInfo.m_isMat = isMat > 0 ? true : false;
+                    effectInfo.m_isMat = KKUtils.ParseInt(_strValue) > 0 ? true : false;
 
                     _strValue = _xmlMaster.valueOfAttributeForElement("delay", effectInfoE);
                     effectInfo.m_delay = KKUtils.ParseFloat(_strValue);
