@@ -227,11 +227,11 @@ namespace KKLocalXmlParser
                     _strValue = _xmlMaster.valueOfAttributeForElement("needFlip", effectInfoE);
                     int needFlip = KKUtils.ParseInt(_strValue);
                     // needFlip is 0 or less for no flip, and greater than 0 for flip. A value of
-                    // exactly 2 also selects flip type 1. Any other positive value leaves the flip
-                    // type at its default.
+                    // exactly 2 also selects the ALL flip type. Any other positive value leaves the
+                    // flip type at its default.
                     effectInfo.m_needFlip = needFlip > 0 ? true : false;
                     if (needFlip == 2)
-                        effectInfo.m_flipType = 1;
+                        effectInfo.m_flipType = (int)KK_OBJECT_FLIP_TYPE.KK_OBJECT_FLIP_TYPE_ALL;
 
                     _strValue = _xmlMaster.valueOfAttributeForElement("useDefaultRotate", effectInfoE);
                     effectInfo.m_useDefaultRotate = KKUtils.ParseInt(_strValue) > 0 ? true : false;
