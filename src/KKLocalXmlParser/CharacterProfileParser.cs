@@ -106,13 +106,13 @@ namespace KKLocalXmlParser
         /// or _xmlMaster is null. The container null check can never fail because the list is
         /// created just above.
         /// </summary>
-        public static List<KKCharacterProfSoundInfo> ParseSoundInfo(TBXML _xmlMaster, TBXML.TBXMLElement _soundfInfoE)
+        public static List<KKCharacterProfSoundInfo> ParseSoundInfo(TBXML _xmlMaster, TBXML.TBXMLElement _soundInfoE)
         {
             List<KKCharacterProfSoundInfo> container = new List<KKCharacterProfSoundInfo>();
 
-            if (_soundfInfoE != null && container != null && _xmlMaster != null)
+            if (_soundInfoE != null && container != null && _xmlMaster != null)
             {
-                TBXML.TBXMLElement soundInfoE = _soundfInfoE;
+                TBXML.TBXMLElement soundInfoE = _soundInfoE;
                 do
                 {
                     KKCharacterProfSoundInfo soundInfo = new KKCharacterProfSoundInfo();
